@@ -1,0 +1,44 @@
+using UnityEngine;
+
+public class ComBineModel : MonoBehaviour
+{
+    void Awake()
+    {
+        //可能的渲染都优化掉
+        MeshRenderer[] _renders = GetComponentsInChildren<MeshRenderer>();
+        Material[] _materials = new Material[_renders.Length];
+        for (int i = 0; i < _renders.Length; i++)
+        {
+            //得到当前物体材料的引用
+            _materials[i] = _renders[i].sharedMaterial;
+        }
+
+        MeshFilter[] _filters = GetComponentsInChildren<MeshFilter>();
+        CombineInstance[] _combines = new CombineInstance[_filters.Length];
+        for (int i = 0; i < _filters.Length; i++)
+        {
+            _combines[i].mesh = _filters[i].sharedMesh;
+            _combines[i].transform = _filters[i].transform.localToWorldMatrix;
+            Destroy(_filters[i].gameObject);
+        }
+        if (transform.GetComponent<MeshFilter>() == null)
+        {
+            gameObject.AddComponent<MeshFilter>();
+        }
+        transform.GetComponent<MeshFilter>().mesh = new Mesh();
+        transform.GetComponent<MeshFilter>().mesh.CombineMeshes(_combines, false);
+        transform.gameObject.SetActive(true);
+
+        var newMeshRenders = transform.GetComponent<MeshRenderer>();
+        if (newMeshRenders == null)
+        {
+            newMeshRenders = gameObject.AddComponent<MeshRenderer>();
+        }
+        newMeshRenders.sharedMaterials = _materials;
+        newMeshRenders.shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
+        newMeshRenders.receiveShadows = false;
+        newMeshRenders.useLightProbes = false;
+        newMeshRenders.reflectionProbeUsage = UnityEngine.Rendering.ReflectionProbeUsage.Off;
+
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class HardBtn : MonoBehaviour
+{
+    private void OnClick()
+    {
+        UI_Playing.instance.levelChange_HardBtnClick();
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class HuanyingAlaphChange : MonoBehaviour {
+
+	private float alpha;
+
+	private Renderer render;
+}

@@ -1,0 +1,23 @@
+using System;
+using UnityEngine;
+
+public class MathUtil
+{
+    public static bool isProbalilityTrue(float p)
+    {
+        //启用随机数 ,判断是否要启用这个补偿方案
+        int all = 100;
+        float tt = p * all;
+        int rand_int = UnityEngine.Random.Range(0, all);
+        return rand_int < tt;
+    }
+    public static float RandomNum(float min, float max)
+    {
+        //产生真正意义上的随机数
+        long tick = DateTime.Now.Ticks;
+        UnityEngine.Random.seed = (int)tick;
+        float roll = 0;
+        roll = UnityEngine.Random.Range(min, max);
+        return roll;
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class RotateAround_Script : MonoBehaviour
+{
+    private void FixedUpdate()
+    {
+    }
+}
