@@ -1,13 +1,6 @@
 using UnityEngine;
 using DG.Tweening;
 
-public enum BallState
-{
-    StateUp, StateDown, DuringMove,
-    FaqiuPlayer, FaqiuEnemy,
-    AddForcePlayer, AddForceEnemy
-}
-
 /// <summary>
 /// 速度限制结构
 /// vel xyz 的值可通过此结构设置

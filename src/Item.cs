@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Item
+{
+	public string name;
+}
