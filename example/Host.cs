@@ -32,13 +32,14 @@ public static class Host
     {
         string[] w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (w.Length == 0) return true;
+        string path = string.Join(' ', w.Skip(1));
         switch (w[0])
         {
             case "wait":
                 Frames((int)Math.Round(float.Parse(w[1], CultureInfo.InvariantCulture) / Engine.FrameTime));
                 break;
             case "click":
-                Click(w[1]);
+                Click(path);
                 break;
             case "key":
                 Input.PressKey(Enum.Parse<KeyCode>(w[1]));
@@ -61,7 +62,7 @@ public static class Host
                 while (op != null && !op.isDone && !Engine.QuitRequested) Frames(1);
                 break;
             case "show":
-                Show(w[1]);
+                Show(path);
                 break;
             case "tree":
                 Console.WriteLine("scene: " + SceneManager.GetActiveScene().name);

@@ -518,6 +518,7 @@ public class GameController : MonoBehaviour {
 
 	public void ctnGame(){
 		GameUIManager.Instance.revivePanel.gameObject.SetActive (false);
+		ShowPanel.CurrentPanel = ShowPanel.Panel.GamePanel;
 		showPaddle ();
 		GameUIManager.Instance.msgPanel.GetComponent<MsgPanelCtrl> ().showGameContinue ();
 		player_obj.localPosition = new Vector3 (0,1.550f,-0.74f);

@@ -27,6 +27,7 @@ public class PausePanelCtrl : MonoBehaviour
 
     public void onHomeBtnClk()
     {
+        Time.timeScale = 1f;
         if (GameData.IsEN)
         {
             SceneManager.LoadSceneAsync("SCENE_MAIN_EN");

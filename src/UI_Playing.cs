@@ -599,12 +599,14 @@ public class UI_Playing : MonoBehaviour
 	void selectCountTween()
 	{
 		changeTweenState();
+		SelectCountOffset.transform.localPosition = Vector3.zero;
 		selectCountryBackBtnTween();
 	}
 
 	void selectOpponentOffsetTween()
 	{
 		changeTweenState();
+		SelectOpponentOffset.transform.localPosition = Vector3.zero;
 		selectCountryBackBtnTween();
 	}
 
@@ -622,6 +624,7 @@ public class UI_Playing : MonoBehaviour
 	void hideQuitTween()
 	{
 		changeTweenState();
+		hideblack();
 	}
 	void showblack()
 	{

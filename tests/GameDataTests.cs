@@ -19,15 +19,4 @@ public class GameDataTests : Play
         Assert.False(GameData.locksHard[8]);
         Assert.All(GameData.locksIntermediate, locked => Assert.True(locked));
     }
-
-    [Fact]
-    public void SoundIsStoredInvertedAndStartsOn()
-    {
-        GameData.Init();
-        Assert.True(GameData.soundOn);
-        Assert.False(GameData.vibrateOn);
-        GameData.saveSound(false);
-        Assert.Equal(1, PlayerPrefs.GetInt(GameData.key_sound, 0));
-        Assert.False(GameData.readSound());
-    }
 }

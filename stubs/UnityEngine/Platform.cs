@@ -32,7 +32,7 @@ namespace UnityEngine
     {
         static Touch? _touch;
         static bool _mouseDown;
-        static readonly HashSet<KeyCode> _down = new HashSet<KeyCode>(), _up = new HashSet<KeyCode>(), _release = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> _down = new HashSet<KeyCode>(), _up = new HashSet<KeyCode>();
 
         public static bool multiTouchEnabled = true;
         public static int touchCount => _touch.HasValue ? 1 : 0;
@@ -70,9 +70,7 @@ namespace UnityEngine
             if (_touch.HasValue) _touch = _touch.Value.phase == TouchPhase.Ended ? (Touch?)null : new Touch { phase = TouchPhase.Stationary, position = _touch.Value.position };
             _mouseDown = false;
             _up.Clear();
-            _up.UnionWith(_release);
-            _release.Clear();
-            _release.UnionWith(_down);
+            _up.UnionWith(_down);
             _down.Clear();
         }
 
@@ -82,7 +80,6 @@ namespace UnityEngine
             _mouseDown = false;
             _down.Clear();
             _up.Clear();
-            _release.Clear();
         }
     }
 
