@@ -78,18 +78,11 @@ namespace UnityEngine
             }
         }
 
-        public static void Run(float seconds)
-        {
-            int frames = (int)Math.Round(seconds / FrameTime);
-            for (int i = 0; i < frames && !QuitRequested; i++) Frame();
-        }
-
         public static void Frame()
         {
             Time.frameCount++;
             Time.deltaTime = FrameTime * Time.timeScale;
             Time.time += Time.deltaTime;
-            Time.unscaledTime += FrameTime;
             fixedTime += Time.deltaTime;
             while (fixedTime >= Time.fixedDeltaTime - 1e-6f)
             {

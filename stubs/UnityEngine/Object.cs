@@ -96,8 +96,7 @@ namespace UnityEngine
             foreach (GameObject go in Engine.objects.ToArray())
             {
                 if (!go.activeInHierarchy) continue;
-                if (go is T self) return self;
-                T c = go.GetComponentOf<T>();
+                T c = go.GetComponent<T>();
                 if (c != null) return c;
             }
             return null;
@@ -126,7 +125,6 @@ namespace UnityEngine
         }
 
         public Transform transform => (Transform)components[0];
-        public GameObject gameObject => this;
         public bool activeSelf => activeSelfValue;
 
         public bool activeInHierarchy
@@ -164,15 +162,6 @@ namespace UnityEngine
             Component c = Attach((Component)Activator.CreateInstance(type));
             if (c is MonoBehaviour mb && activeInHierarchy && Engine.building == 0 && Engine.suspend == 0) Engine.Wake(mb);
             return c;
-        }
-
-        internal T GetComponentOf<T>() where T : Object
-        {
-            foreach (Component c in components)
-            {
-                if (c is T t && !c.destroyed) return t;
-            }
-            return null;
         }
 
         public T GetComponent<T>() => (T)(object)components.FirstOrDefault(c => c is T && !c.destroyed);

@@ -8,7 +8,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+    public enum ForceMode { Acceleration }
 
     public class Rigidbody : Component
     {
@@ -73,7 +73,7 @@ namespace UnityEngine
                 far = Math.Min(far, Math.Max(t1, t2));
                 if (near > far) return false;
             }
-            hitInfo = new RaycastHit { point = ray.GetPoint(near), distance = near, collider = this };
+            hitInfo = new RaycastHit { point = ray.GetPoint(near), distance = near };
             return true;
         }
     }

@@ -14,13 +14,13 @@ namespace UnityEngine
         public static float timeScale = 1f;
         public static float deltaTime { get; internal set; }
         public static float fixedDeltaTime => 0.02f;
-        internal static float time, unscaledTime;
+        internal static float time;
         internal static int frameCount;
     }
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
-    public enum KeyCode { None, Escape }
+    public enum KeyCode { Escape }
 
     public struct Touch
     {
