@@ -46,15 +46,19 @@ public class MatchTests : Play
     [Fact]
     public void TouchMovesThePaddleAndAServedBallIsPlayedOutAndScored()
     {
+        PlayerPrefs.SetInt(GameData.key_followCamera, 1);
         Match();
         Run("down 800 280");
         Assert.InRange(Obj("Player").transform.position.x, 0.3f, 0.7f);
         Assert.InRange(Obj("Player").transform.position.z, -0.8f, -0.7f);
 
-        string served = Run("wait 1.5", "up", "down 800 330", "up", "wait 0.5");
+        Run("wait 1.5");
+        Assert.Equal((Ball.x, 1.25f, -0.5f), (Obj("Shadow").transform.position.x, Obj("Shadow").transform.position.y, Obj("Shadow").transform.position.z));
+        string served = Run("up", "down 800 330", "up", "wait 0.5");
         Assert.Contains("audio: ball_paddle", served);
         Assert.Contains("audio: ball_table", served);
         Assert.True(Ball.z > 0f);
+        Assert.InRange(Obj("Main Camera").transform.position.x, 0.05f, 0.25f);
         Assert.InRange(Obj("PlayerSpin").GetComponent<Image>().fillAmount, 0.03f, 0.1f);
 
         Point(Aside);
