@@ -218,16 +218,18 @@ namespace UnityEngine
 
         static void DeactivateTree(GameObject go)
         {
-            foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToArray())
-            {
-                if (!mb.live) continue;
-                mb.live = false;
-                Call(mb, "OnDisable");
-            }
+            foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToArray()) Disable(mb);
             foreach (Transform child in go.transform.children.ToArray())
             {
                 if (child.gameObject.activeSelf) DeactivateTree(child.gameObject);
             }
+        }
+
+        static void Disable(MonoBehaviour mb)
+        {
+            if (!mb.live) return;
+            mb.live = false;
+            Call(mb, "OnDisable");
         }
 
         internal static void ActiveChanged(GameObject go, bool was)
@@ -259,11 +261,7 @@ namespace UnityEngine
             {
                 if (c is MonoBehaviour mb)
                 {
-                    if (mb.live)
-                    {
-                        mb.live = false;
-                        Call(mb, "OnDisable");
-                    }
+                    Disable(mb);
                     if (mb.awoken) Call(mb, "OnDestroy");
                     behaviours.Remove(mb);
                     invokes.RemoveAll(i => i.owner == mb);
