@@ -870,7 +870,7 @@ public class BallController : MonoBehaviour
         }
         else
         {
-            t = Mathf.Sqrt(3 * (myTransform.position.y - tableTopHeight) / g);
+            t = Mathf.Sqrt(2 * (myTransform.position.y - tableTopHeight) / g);
             Sx = desPos.x - myTransform.position.x;
             spin.x = 2 * Sx / Mathf.Pow(t, 2);
             if (spin.x >= 0)

@@ -39,6 +39,7 @@ public class EnemyController : MonoBehaviour
     public void ClearPingPong()
     {
         DOTween.KillAll();
+        CancelInvoke("changeFalgSelfFaqiu");
         flag_CanWork = false;
         flag_canTrigger = false;
         flag_enterPaddle = false;
@@ -149,6 +150,7 @@ public class EnemyController : MonoBehaviour
                     flag_enterPaddle = false;
                     state = EnemyPaddlleState.backToInitPos;
                     CalculateMove();
+                    break;
                 }
 
                 //理论上是球被挡板接触，挡板回初始位置
@@ -232,6 +234,7 @@ public class EnemyController : MonoBehaviour
         {
             DesPosX = Mathf.Clamp(DesPosX, -0.85f, 0.85f);
         }
+        float moveTime = sensitivityTimeMoveToDesPosDicLevel;
         if (MathUtil.isProbalilityTrue(0.3f) && GameData.gameLevel == 0)
         {
             //随机让易变得无法赶得上
@@ -243,6 +246,7 @@ public class EnemyController : MonoBehaviour
         }
         state = EnemyPaddlleState.moveToHitBall;
         CalculateMove();
+        sensitivityTimeMoveToDesPosDicLevel = moveTime;
     }
 
     #region 不属于挡板的事件回调

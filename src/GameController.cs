@@ -170,7 +170,8 @@ public class GameController : MonoBehaviour {
 									GameUIManager.Instance.gamePanel.GetComponent<GamePanelCtrl> ().showPlayerSpin ();
 								}
 							} else {
-								Touch_cishu = 0;
+								Touch_cishu = 1;
+								Touch_preTime = Touch_Time;
 							}
 							Touch_Cancel = false;
 						}

@@ -14,8 +14,6 @@ public class MathUtil
     public static float RandomNum(float min, float max)
     {
         //产生真正意义上的随机数
-        long tick = DateTime.Now.Ticks;
-        UnityEngine.Random.seed = (int)tick;
         float roll = 0;
         roll = UnityEngine.Random.Range(min, max);
         return roll;

@@ -221,7 +221,7 @@ public class PlayerMoveController : MonoBehaviour
                     }
                 }
             }
-            else if (touch.phase == TouchPhase.Ended && touch.phase != TouchPhase.Canceled)
+            else if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
             {
                 reset();
             }
@@ -283,15 +283,14 @@ public class PlayerMoveController : MonoBehaviour
         //手指输出方向判定为一个单元向量
         normalized = fingerSpeed.normalized;
 
-        if (normalized.x <= 0.2f && normalized.x >= -0.2f)
-        {
-            desPos.x = 0;
-        }
-
         //手指s速度dx均值跟随当前x坐标时刻
         fingerSpeed.x = Mathf.Clamp(fingerSpeed.x, speedRange.min.x, speedRange.max.x);
         //手速dx平均值减去此时球的x坐标可得网球的dx坐标
         desPos.x = ballPos.x + fingerSpeed.x * tableWidth *0.2f / speedRange.max.x;
+        if (normalized.x <= 0.2f && normalized.x >= -0.2f)
+        {
+            desPos.x = 0;
+        }
         //防止出界再一次给网球的dx坐标稳压
         desPos.x = Mathf.Clamp(desPos.x, -tableWidth, tableWidth);
         

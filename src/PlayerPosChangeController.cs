@@ -118,7 +118,7 @@ public class PlayerPosChangeController : MonoBehaviour
         }
         else
         {
-            myTransform.localPosition = new Vector3(hit1.point.x * 0.9f, myTransform.position.y, 0.5f);
+            myTransform.localPosition = new Vector3(myTransform.localPosition.x, myTransform.position.y, 0.5f);
         }
     }
 }

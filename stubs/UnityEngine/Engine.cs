@@ -99,8 +99,7 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in Live()) if (mb.started) Call(mb, "Update");
             foreach (var inv in invokes.Where(i => i.due <= Time.time + 1e-6f).ToArray())
             {
-                invokes.Remove(inv);
-                if (!inv.owner.destroyed) Call(inv.owner, inv.method);
+                if (invokes.Remove(inv) && !inv.owner.destroyed) Call(inv.owner, inv.method);
             }
             foreach (Coroutine co in coroutines.ToArray()) if (co.Ready()) co.Step();
             foreach (MonoBehaviour mb in Live()) Call(mb, "OnGUI");
@@ -172,6 +171,8 @@ namespace UnityEngine
         }
 
         internal static void AddInvoke(MonoBehaviour mb, string method, float delay) => invokes.Add((mb, method, Time.time + delay));
+
+        internal static void CancelInvoke(MonoBehaviour mb, string method) => invokes.RemoveAll(i => i.owner == mb && i.method == method);
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {

@@ -157,12 +157,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        static System.Random _rng = new System.Random();
-
-        public static int seed
-        {
-            set { _rng = new System.Random(value); }
-        }
+        static readonly System.Random _rng = new System.Random();
 
         // Max is exclusive for ints and inclusive for floats, as in Unity.
         public static int Range(int min, int max) => max <= min ? min : _rng.Next(min, max);
