@@ -1,4 +1,4 @@
-// Jobs 7-10 of DESIGN.md played through the host: a match, its end, pause and the challenge, and
+// Played through the host: a match, its end, pause and the challenge, and
 // the branches they rest on. Touches are screen pixels: y 280 puts the paddle at its rest line
 // (z -0.76), y 330 pushes it forward to z -0.38. The computer plays at random, so the points are
 // made certain: a straight serve comes back and passes a paddle held aside, a cross serve is out

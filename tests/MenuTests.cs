@@ -1,4 +1,4 @@
-// Jobs 1-6 and 12 of DESIGN.md played through the host: the boot, the main menu and its panels,
+// Played through the host: the boot, the main menu and its panels,
 // the fade, the merged scenery and the screen ratio.
 using System.Globalization;
 using UnityEngine;

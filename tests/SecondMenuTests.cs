@@ -1,4 +1,4 @@
-// Jobs 11 and 12 of DESIGN.md played through the host: the second menu (Loading_UI, Scene_UI),
+// Played through the host: the second menu (Loading_UI, Scene_UI),
 // its quit screen and steps back, the Empty scene, and the animators' flag reset.
 using UnityEngine;
 using Xunit;
