@@ -56,8 +56,8 @@ public class PlayerMoveController : MonoBehaviour
     private Vector3Range speedRange;
     private const float tableWidth = 1.1f;
     private const float tableLength = 2f;
-    private Vector3 position = Vector3.zero;
-    private Vector3 lhs = Vector3.zero;
+    private Vector3 ballPosition = Vector3.zero;
+    private Vector3 myPosition = Vector3.zero;
     private Vector3 forward = Vector3.zero;
     private Vector3 direction = Vector3.zero;
     //丢出去的小球的检测变量
@@ -109,8 +109,8 @@ public class PlayerMoveController : MonoBehaviour
         desPos = Vector3.zero;
         normalized = Vector3.zero;
 
-        position = Vector3.zero;
-        lhs = Vector3.zero;
+        ballPosition = Vector3.zero;
+        myPosition = Vector3.zero;
         forward = Vector3.zero;
         direction = Vector3.zero;
     }
@@ -118,40 +118,40 @@ public class PlayerMoveController : MonoBehaviour
     //小球tunnel检测出现就触发碰撞
     private void CheckIfBallTunneledThrough()
     {
-        position = pingpong.position;
-        lhs = myTransform.position;
+        ballPosition = pingpong.position;
+        myPosition = myTransform.position;
         forward = myTransform.forward;
         forward.Normalize();
         //两点的投影，小球短时间运动在前面说明穿过去了
-        if (Vector3.Dot(position, forward) > Vector3.Dot(lhs, forward))
+        if (Vector3.Dot(ballPosition, forward) > Vector3.Dot(myPosition, forward))
         {
             //小球tunnel只有两种可能，一种是前球在某处，后球已经穿过板子
             //另外一种情况是拍子自己碰到小球还tunnel
-            direction = prevBallPosition - position;
-            float num = Vector3.Distance(lhs, prevMyPosition) + Vector3.Distance(position, prevBallPosition);
+            direction = prevBallPosition - ballPosition;
+            float distance = Vector3.Distance(myPosition, prevMyPosition) + Vector3.Distance(ballPosition, prevBallPosition);
             direction.Normalize();
             //没有移动
             if (direction.sqrMagnitude == 0f)
             {
-                direction = lhs - prevMyPosition;
+                direction = myPosition - prevMyPosition;
                 direction.Normalize();
             }
-            if (direction.sqrMagnitude > 0f && boxC.Raycast(new Ray(position, direction), out hitCheck, num))
+            if (direction.sqrMagnitude > 0f && boxC.Raycast(new Ray(ballPosition, direction), out hitCheck, distance))
             {
                 CollideBall();
             }
             else
             {
-                Vector3 direction2 = lhs - prevMyPosition;
-                direction2.Normalize();
-                if (direction2.sqrMagnitude > 0f && boxC.Raycast(new Ray(prevBallPosition, direction2), out hitCheck, num))
+                Vector3 paddleDirection = myPosition - prevMyPosition;
+                paddleDirection.Normalize();
+                if (paddleDirection.sqrMagnitude > 0f && boxC.Raycast(new Ray(prevBallPosition, paddleDirection), out hitCheck, distance))
                 {
                     CollideBall();
                 }
             }
         }
-        prevBallPosition = position;
-        prevMyPosition = lhs;
+        prevBallPosition = ballPosition;
+        prevMyPosition = myPosition;
     }
 
     //movement中添加坐标信息，没有严格的普物基础 mathf.deltatime怪异的帧数设置导致出现很多多余的坐标，会对目的速度产生跳变，防止手指边缘的过小位移导致目的速度失效
