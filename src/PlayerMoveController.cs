@@ -39,7 +39,7 @@ public class PlayerMoveController : MonoBehaviour
     private List<Movement> movementQueue;
     private int movementCurrentIndex;
     //这个movementQueue的队列长度，如果开太大，会导致期望速度跳变，取太小也有问题
-    private int maxMoveMentQueueSize;
+    private int maxMovementQueueSize;
 
     //1.获取到球刚接触的时候的接触点
     //2.再用刚碰撞之前的球位置、刚碰撞之前的球拍位置、刚碰撞之后的球位置来计算预期的接触点,用于计算tunnel
@@ -72,7 +72,7 @@ public class PlayerMoveController : MonoBehaviour
         //movement结构体变量存储坐标
         movementQueue = new List<Movement>();
         movementCurrentIndex = 0;
-        maxMoveMentQueueSize = 3;
+        maxMovementQueueSize = 3;
 
         //确认速度上下界
         speedRange.min = new Vector3(-3.5f, 0, 0);
@@ -155,12 +155,12 @@ public class PlayerMoveController : MonoBehaviour
     }
 
     //movement中添加坐标信息，没有严格的普物基础 mathf.deltatime怪异的帧数设置导致出现很多多余的坐标，会对目的速度产生跳变，防止手指边缘的过小位移导致目的速度失效
-    private void AddPositionToMoveMentQueue(Vector3 position,float deltaTime)
+    private void AddPositionToMovementQueue(Vector3 position,float deltaTime)
     {
         movement.position = position;
         movement.deltaTime = deltaTime;
         movementQueue.Add(movement);
-        if (movementQueue.Count >= maxMoveMentQueueSize)
+        if (movementQueue.Count >= maxMovementQueueSize)
         {
             movementQueue.RemoveRange(0, 1);
         }
@@ -174,7 +174,7 @@ public class PlayerMoveController : MonoBehaviour
         }
         if (playerposchangeCtrl.madeTouch)
         {
-            AddPositionToMoveMentQueue(myTransform.position, Time.fixedDeltaTime);
+            AddPositionToMovementQueue(myTransform.position, Time.fixedDeltaTime);
             CheckIfBallTunneledThrough();
             touch = Input.GetTouch(0);
             if (touch.phase == TouchPhase.Began)
