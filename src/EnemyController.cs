@@ -10,7 +10,7 @@ public class EnemyController : MonoBehaviour
     private GameController gameCtrl;
     private BallController ballCtrl;
     public bool flag_CanWork = false;
-    private Transform myTransfrom;
+    private Transform myTransform;
     private Transform mainCamTransform;
 
     private PaddlePosTurn rotRange;
@@ -39,7 +39,7 @@ public class EnemyController : MonoBehaviour
     public void ClearPingPong()
     {
         DOTween.KillAll();
-        CancelInvoke("changeFalgSelfFaqiu");
+        CancelInvoke("changeFlagSelfFaqiu");
         flag_CanWork = false;
         flag_canTrigger = false;
         flag_enterPaddle = false;
@@ -58,14 +58,14 @@ public class EnemyController : MonoBehaviour
         if (gameCtrl.enemy_order)
         {
             setDesX();
-            Invoke("changeFalgSelfFaqiu", 1.5f);
+            Invoke("changeFlagSelfFaqiu", 1.5f);
         }
         else
             state = EnemyPaddlleState.Null;
         CalculateMove();
     }
 
-    void changeFalgSelfFaqiu()
+    void changeFlagSelfFaqiu()
     {
         //不管其他模块叫我发球不发球，我做好我自己要做的发球动作
         state = EnemyPaddlleState.faqiuMoveX;
@@ -75,7 +75,7 @@ public class EnemyController : MonoBehaviour
     void Awake()
     {
         instance = this;
-        myTransfrom = transform;
+        myTransform = transform;
         mainCamTransform = Camera.main.transform;
 
         rotRange.min = new Vector3(0, 170, -110);
@@ -111,12 +111,12 @@ public class EnemyController : MonoBehaviour
 
     public void PauseMove()
     {
-        myTransfrom.DOPause();
+        myTransform.DOPause();
     }
 
     public void ResumeMove()
     {
-        myTransfrom.DOPlay();
+        myTransform.DOPlay();
     }
 
     void CalculateMove()
@@ -124,19 +124,19 @@ public class EnemyController : MonoBehaviour
         switch (state)
         {
             case EnemyPaddlleState.Null:
-                myTransfrom.DOKill();
-                myTransfrom.DOMoveX(0, 0.1f);
+                myTransform.DOKill();
+                myTransform.DOMoveX(0, 0.1f);
                 break;
             case EnemyPaddlleState.faqiuMoveX:
-                myTransfrom.DOKill();
-                myTransfrom.DOLocalMoveX(X_Move, sensitivityTimeMoveFaQiuDicLevel).OnComplete(() =>
+                myTransform.DOKill();
+                myTransform.DOLocalMoveX(X_Move, sensitivityTimeMoveFaQiuDicLevel).OnComplete(() =>
                     {
                         state = EnemyPaddlleState.faqiuMoveYZ;
                         CalculateMove();
                     });
                 break;
             case EnemyPaddlleState.faqiuMoveYZ:
-                myTransfrom.DOLocalMove(new Vector3(myTransfrom.position.x, 1.5f, 1.8f), 0.3f)
+                myTransform.DOLocalMove(new Vector3(myTransform.position.x, 1.5f, 1.8f), 0.3f)
                   .OnComplete(() =>
                   {
                       ballCtrl.changeStateToFaqiu_Enemy();
@@ -156,7 +156,7 @@ public class EnemyController : MonoBehaviour
                 //理论上是球被挡板接触，挡板回初始位置
                 if (flag_enterPaddle)
                 {
-                    myTransfrom.DOLocalMove(new Vector3(myTransfrom.position.x, 1.5f, 1.8f), 0.3f)
+                    myTransform.DOLocalMove(new Vector3(myTransform.position.x, 1.5f, 1.8f), 0.3f)
                       .OnComplete(() =>
                       {
                           flag_enterPaddle = false;
@@ -169,14 +169,14 @@ public class EnemyController : MonoBehaviour
                 {
                     //挡板正常移动
                     /*跟随球移动*/
-                    myTransfrom.DOKill();
-                    myTransfrom.DOLocalMoveX(DesPosX, sensitivityTimeMoveToDesPosDicLevel);
+                    myTransform.DOKill();
+                    myTransform.DOLocalMoveX(DesPosX, sensitivityTimeMoveToDesPosDicLevel);
                 }
 
                 break;
             case EnemyPaddlleState.backToInitPos:
-                myTransfrom.DOKill();
-                myTransfrom.DOLocalMove(new Vector3(0, 1.55f, 2f), sensitivityTimeMoveToInitPosDicLevel);
+                myTransform.DOKill();
+                myTransform.DOLocalMove(new Vector3(0, 1.55f, 2f), sensitivityTimeMoveToInitPosDicLevel);
                 break;
             default:
                 break;
@@ -189,13 +189,13 @@ public class EnemyController : MonoBehaviour
             return;
 
         targetRot.x = rotRange.min.x;
-        targetRot.y = rotRange.min.y + (myTransfrom.localPosition.x + 0.45f) * (rotRange.max.y - rotRange.min.y) / 0.9f;
+        targetRot.y = rotRange.min.y + (myTransform.localPosition.x + 0.45f) * (rotRange.max.y - rotRange.min.y) / 0.9f;
         targetRot.y = Mathf.Clamp(targetRot.y, rotRange.min.y, rotRange.max.y);
 
-        targetRot.z = rotRange.min.z + (myTransfrom.localPosition.x + 0.45f) * (rotRange.max.z - rotRange.min.z) / 0.9f;
+        targetRot.z = rotRange.min.z + (myTransform.localPosition.x + 0.45f) * (rotRange.max.z - rotRange.min.z) / 0.9f;
         targetRot.z = Mathf.Clamp(targetRot.z, rotRange.min.z, rotRange.max.z);
 
-        myTransfrom.eulerAngles = targetRot;
+        myTransform.eulerAngles = targetRot;
     }
 
     void setDesX()
