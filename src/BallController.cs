@@ -66,7 +66,7 @@ public class BallController : MonoBehaviour
 
     // 人 球 物体的位置
     private Vector3 desFingerMove = Vector3.zero;
-    private float H_faqiu_hight = 1.5f;
+    private float H_faqiu_height = 1.5f;
     private float Z_enemy = 1.1f;   //接近敌人的值，越大越离谱
     private float Z_player = 0.15f;
 
@@ -157,7 +157,7 @@ public class BallController : MonoBehaviour
         {
             GameData.gameLevel = 0;
         }
-        resteValue();
+        resetValue();
     }
 
     void Start()
@@ -199,7 +199,7 @@ public class BallController : MonoBehaviour
 
         flag_canWork = true;
 
-        resteValue();
+        resetValue();
 
         minBase = -0.6f - GameData.gameLevel * 0.05f;
     }
@@ -251,7 +251,7 @@ public class BallController : MonoBehaviour
         targetPos = _targetPos.SetTargetPos(myTransform.position.x, tableTopHeight, myTransform.position.z);
         if (Move_dir_forward)
         {
-            KickBallToDes_stage01_Player(targetPos + myTransform.forward * 2, H_faqiu_hight);
+            KickBallToDes_stage01_Player(targetPos + myTransform.forward * 2, H_faqiu_height);
         }
         else if (Move_dir_back)
         {
@@ -259,12 +259,12 @@ public class BallController : MonoBehaviour
             if (gameCtrl.Enemy_SpinMode_On)
             {
                 //再次赋值---去到对方点
-                KickBallToDes_spin_Enemy(targetPos + myTransform.forward * 2, H_faqiu_hight);
+                KickBallToDes_spin_Enemy(targetPos + myTransform.forward * 2, H_faqiu_height);
             }
             else
             {
                 //这时赋值---人理解不了，因为逻辑有点混乱
-                KickBallToDes_stage02_Enemy(targetPos + myTransform.forward * 4, H_faqiu_hight);
+                KickBallToDes_stage02_Enemy(targetPos + myTransform.forward * 4, H_faqiu_height);
             }
         }
         Desk_CollisionEnter_Player = true;
@@ -278,7 +278,7 @@ public class BallController : MonoBehaviour
         {
             gameCtrl.addBestScore();
 
-            _challengResetValue();
+            _challengeResetValue();
         }
         #endregion
 
@@ -288,16 +288,16 @@ public class BallController : MonoBehaviour
             EnableEnemyPaddleTrigger();
             if (flag_playerSpin)
             {
-                KickBallToDes_spin_Player(targetPos + myTransform.forward * 2, H_faqiu_hight);
+                KickBallToDes_spin_Player(targetPos + myTransform.forward * 2, H_faqiu_height);
             }
             else
             {
-                KickBallToDes_stage02_Player(targetPos + myTransform.forward * 4, H_faqiu_hight);
+                KickBallToDes_stage02_Player(targetPos + myTransform.forward * 4, H_faqiu_height);
             }
         }
         else if (Move_dir_back)
         {
-            KickBallToDes_stage01_Enemy(targetPos + myTransform.forward * 2, H_faqiu_hight);
+            KickBallToDes_stage01_Enemy(targetPos + myTransform.forward * 2, H_faqiu_height);
         }
         Desk_CollisionEnter_Enemy = true;
         Desk_CollisionEnter_Player = false;
@@ -697,7 +697,7 @@ public class BallController : MonoBehaviour
     #endregion
 
     #region 各种参数
-    private void resteValue()
+    private void resetValue()
     {
         //等级提高，抽筋变高，速度变快，偏离范围变大
         H_ji_highest = 1.7f;   //最高为2.5，顶端到桌面高度约为2.0
@@ -729,7 +729,7 @@ public class BallController : MonoBehaviour
         spin.x = 0;
         spin.y = -g;
 
-        t_faqiuHeight = Mathf.Sqrt(2 * (H_faqiu_hight - tableTopHeight - ballRadius) / (g));    //发抢高度：自定义
+        t_faqiuHeight = Mathf.Sqrt(2 * (H_faqiu_height - tableTopHeight - ballRadius) / (g));    //发抢高度：自定义
         t_jiqiuHeight = Mathf.Sqrt(2 * (H_ji_highest - tableTopHeight - ballRadius) / (g));    //挑战球高度：自定义
         h = 0f;
         t = 0f;
@@ -739,7 +739,7 @@ public class BallController : MonoBehaviour
         t_Total = 0f;
     }
 
-    private void _challengResetValue()
+    private void _challengeResetValue()
     {
         g = 9.32f + Mathf.Clamp01(gameCtrl.playerScore * 0.02f) * 8.338f;
         H_ji_highest = 1.7f + Mathf.Clamp01(gameCtrl.playerScore * 0.02f) * 0.15f;
@@ -748,7 +748,7 @@ public class BallController : MonoBehaviour
         spin.x = 0;
         spin.y = -g;
 
-        t_faqiuHeight = Mathf.Sqrt(2 * (H_faqiu_hight - tableTopHeight - ballRadius) / (g));    //发抢高度：自定义
+        t_faqiuHeight = Mathf.Sqrt(2 * (H_faqiu_height - tableTopHeight - ballRadius) / (g));    //发抢高度：自定义
         t_jiqiuHeight = Mathf.Sqrt(2 * (H_ji_highest - tableTopHeight - ballRadius) / (g));    //挑战球高度：自定义
         h = 0f;
         t = 0f;
