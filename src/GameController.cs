@@ -76,7 +76,7 @@ public class GameController : MonoBehaviour {
 
 		Init_point_player = GameObject.Find ("Init_point_Player");
 		Init_point_enemy = GameObject.Find ("Init_point_Enemy");
-		resetFloorAndTabelMat ();
+		resetFloorAndTableMat ();
 		GameState.state = GameState.State.reset;
 	}
 
@@ -472,7 +472,7 @@ public class GameController : MonoBehaviour {
 
 	}
 
-	void resetFloorAndTabelMat(){
+	void resetFloorAndTableMat(){
 		if (GameData.oppCountry == 1) {
 			diban_Obj.material=color[0];
 		} else if (GameData.oppCountry == 2) {
