@@ -8,7 +8,7 @@ using System.Collections.Generic;
 public class UI_Playing : MonoBehaviour
 {
 	public static UI_Playing instance;
-	private currentScene _currenScene;
+	private currentScene _currentScene;
 	private bool flag_TweenIsPlaying = false;
 	private GameObject main1;
 	private GameObject main2;
@@ -112,44 +112,44 @@ public class UI_Playing : MonoBehaviour
 		{
 			if (!flag_TweenIsPlaying)
 			{
-				switch (_currenScene)
+				switch (_currentScene)
 				{
 					case currentScene.main:
 						showQuitTween();
-						_currenScene = currentScene.quit;
+						_currentScene = currentScene.quit;
 						break;
 					case currentScene.quit:
 						hideQuitTween();
-						_currenScene = currentScene.main;
+						_currentScene = currentScene.main;
 						break;
 					case currentScene.set:
 						set1.transform.localPosition = new Vector3(0, 3000, 0);
 						set2.transform.localPosition = new Vector3(0, 3000, 0);
 						showMainSceneTween();
-						_currenScene = currentScene.main;
+						_currentScene = currentScene.main;
 						break;
 					case currentScene.help:
 						help1.transform.localPosition = new Vector3(0, 3000, 0);
 						showMainSceneTween();
-						_currenScene = currentScene.main;
+						_currentScene = currentScene.main;
 						break;
 					case currentScene.levelChoose:
 						levelChoose1.transform.localPosition = new Vector3(0, 3000, 0);
 						levelChoose2.transform.localPosition = new Vector3(0, 3000, 0);
 						showMainSceneTween();
-						_currenScene = currentScene.main;
+						_currentScene = currentScene.main;
 						break;
 					case currentScene.selectCountry:
 						selectCamObj.SetActive(false);
 						showLevelChooseSceneTween();
 						SelectCountOffset.transform.localPosition = new Vector3(0, 3000, 0);
 						selectCountryBackBtn.transform.localPosition = new Vector3(0, 3000, 0);
-						_currenScene = currentScene.levelChoose;
+						_currentScene = currentScene.levelChoose;
 						break;
 					case currentScene.selectOpponent:
 						SelectOpponentOffset.transform.localPosition = new Vector3(0, 3000, 0);
 						selectCountTween();
-						_currenScene = currentScene.selectCountry;
+						_currentScene = currentScene.selectCountry;
 						break;
 				}
 			}
@@ -206,7 +206,7 @@ public class UI_Playing : MonoBehaviour
 
 	void resetMain()
 	{
-		_currenScene = currentScene.main;
+		_currentScene = currentScene.main;
 	}
 
 	public void main_playBtnClick()
@@ -218,7 +218,7 @@ public class UI_Playing : MonoBehaviour
 
 			showLevelChooseScene();
 
-			_currenScene = currentScene.levelChoose;
+			_currentScene = currentScene.levelChoose;
 		}
 	}
 
@@ -244,7 +244,7 @@ public class UI_Playing : MonoBehaviour
 
 			showSetSceneTween();
 
-			_currenScene = currentScene.set;
+			_currentScene = currentScene.set;
 		}
 	}
 	public void main_helpBtnClick()
@@ -258,7 +258,7 @@ public class UI_Playing : MonoBehaviour
 
 			showHelpSceneTween();
 
-			_currenScene = currentScene.help;
+			_currentScene = currentScene.help;
 		}
 	}
 
@@ -305,7 +305,7 @@ public class UI_Playing : MonoBehaviour
 
 			showMainSceneTween();
 
-			_currenScene = currentScene.main;
+			_currentScene = currentScene.main;
 		}
 	}
 
@@ -393,7 +393,7 @@ public class UI_Playing : MonoBehaviour
 
 				showMainSceneTween();
 
-				_currenScene = currentScene.main;
+				_currentScene = currentScene.main;
 			}
 		}
 	}
@@ -416,7 +416,7 @@ public class UI_Playing : MonoBehaviour
 
 			selectCountTween();
 
-			_currenScene = currentScene.selectCountry;
+			_currentScene = currentScene.selectCountry;
 		}
 	}
 
@@ -433,7 +433,7 @@ public class UI_Playing : MonoBehaviour
 
 			selectCountTween();
 
-			_currenScene = currentScene.selectCountry;
+			_currentScene = currentScene.selectCountry;
 		}
 	}
 
@@ -450,7 +450,7 @@ public class UI_Playing : MonoBehaviour
 
 			selectCountTween();
 
-			_currenScene = currentScene.selectCountry;
+			_currentScene = currentScene.selectCountry;
 		}
 	}
 
@@ -463,7 +463,7 @@ public class UI_Playing : MonoBehaviour
 
 			showMainSceneTween();
 
-			_currenScene = currentScene.main;
+			_currentScene = currentScene.main;
 		}
 	}
 
@@ -525,7 +525,7 @@ public class UI_Playing : MonoBehaviour
 
 			selectOpponentOffsetTween();
 
-			_currenScene = currentScene.selectOpponent;
+			_currentScene = currentScene.selectOpponent;
 		}
 	}
 
@@ -551,19 +551,19 @@ public class UI_Playing : MonoBehaviour
 	{
 		if (!flag_TweenIsPlaying)
 		{
-			if (_currenScene == currentScene.selectOpponent)
+			if (_currentScene == currentScene.selectOpponent)
 			{
 				SelectOpponentOffset.transform.localPosition = new Vector3(0, 3000, 0);
 				selectCountTween();
 
-				_currenScene = currentScene.selectCountry;
+				_currentScene = currentScene.selectCountry;
 			}
-			else if (_currenScene == currentScene.selectCountry)
+			else if (_currentScene == currentScene.selectCountry)
 			{
 				selectCamObj.SetActive(false);
 				SelectCountOffset.transform.localPosition = new Vector3(0, 3000, 0);
 				selectCountryBackBtn.transform.localPosition = new Vector3(0, 3000, 0);
-				_currenScene = currentScene.levelChoose;
+				_currentScene = currentScene.levelChoose;
 				showLevelChooseSceneTween();
 
 			}
@@ -584,7 +584,7 @@ public class UI_Playing : MonoBehaviour
 		if (!flag_TweenIsPlaying)
 		{
 			hideQuitTween();
-			_currenScene = currentScene.main;
+			_currentScene = currentScene.main;
 		}
 	}
 
