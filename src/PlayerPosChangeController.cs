@@ -28,7 +28,7 @@ public class PlayerPosChangeController : MonoBehaviour
     private PaddlePosTurn posRange;
     private PaddlePosTurn rotRange;
     private float _screenWidth;
-    private float _screenHight;
+    private float _screenHeight;
     private Vector3 targetPos;
     private Vector3 targetRot;
 
@@ -48,7 +48,7 @@ public class PlayerPosChangeController : MonoBehaviour
         rotRange.min = new Vector3(350f, 180f, 70f);
         rotRange.max = new Vector3(350f, 180f, 290f);
 
-        _screenHight = Screen.height * 0.4f;
+        _screenHeight = Screen.height * 0.4f;
         _screenWidth = Screen.width;
 
         targetPos = Vector3.zero;
