@@ -235,7 +235,7 @@ public class EnemyController : MonoBehaviour
             DesPosX = Mathf.Clamp(DesPosX, -0.85f, 0.85f);
         }
         float moveTime = sensitivityTimeMoveToDesPosDicLevel;
-        if (MathUtil.isProbalilityTrue(0.3f) && GameData.gameLevel == 0)
+        if (MathUtil.isProbabilityTrue(0.3f) && GameData.gameLevel == 0)
         {
             //随机让易变得无法赶得上
             sensitivityTimeMoveToDesPosDicLevel = 1.7f;

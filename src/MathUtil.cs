@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class MathUtil
 {
-    public static bool isProbalilityTrue(float p)
+    public static bool isProbabilityTrue(float p)
     {
         //启用随机数 ,判断是否要启用这个补偿方案
         int all = 100;
