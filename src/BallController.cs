@@ -423,7 +423,7 @@ public class BallController : MonoBehaviour
                         if (WhichScene.isChallengeScene())
                         {
                             // 挑战模式得一次复活的机会
-                            if (gameCtrl.playerScore >= 5 && gameCtrl.reviveOnce)
+                            if (gameCtrl.playerScore >= GameController.REVIVE_SCORE && gameCtrl.reviveOnce)
                             {
                                 GameState.state = GameState.State.revive;
                             }
@@ -453,7 +453,7 @@ public class BallController : MonoBehaviour
                     if (WhichScene.isChallengeScene())
                     {
                         // 挑战模式得一次复活的机会
-                        if (gameCtrl.playerScore >= 5 && gameCtrl.reviveOnce)
+                        if (gameCtrl.playerScore >= GameController.REVIVE_SCORE && gameCtrl.reviveOnce)
                         {
                             GameState.state = GameState.State.revive;
                         }

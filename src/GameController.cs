@@ -319,7 +319,7 @@ public class GameController : MonoBehaviour {
 	{
 		if ((playerScore >= 11 && enemyScore < 10) || (playerScore >= 10 && enemyScore >= 10 && playerScore - enemyScore == 2)) {
 			if (WhichScene.isChallengeScene ()) {
-				if (playerScore >= 5 && reviveOnce == true) {
+				if (playerScore >= REVIVE_SCORE && reviveOnce == true) {
 					GameState.state = GameState.State.revive;
 				} else {
 					GameState.state = GameState.State.gameOver;
