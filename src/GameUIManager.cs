@@ -136,8 +136,8 @@ public class GameUIManager : MonoSingleton<GameUIManager> {
         // Builds a pointer event at the mouse position and raycasts only through this canvas's
         // GraphicRaycaster. Any hit counts as the pointer being over UI.
         PointerEventData eventData = new PointerEventData(_es);
-        eventData.pressPosition = (Vector2)Input.mousePosition;
-        eventData.position = (Vector2)Input.mousePosition;
+        eventData.pressPosition = Input.mousePosition;
+        eventData.position = Input.mousePosition;
         List<RaycastResult> list = new List<RaycastResult>();
 
         _gr.Raycast(eventData, list);
