@@ -980,8 +980,7 @@ public class BallController : MonoBehaviour
             Vx = Sx / (t + t_jiqiuHeight);
             t_Total = t + t_jiqiuHeight;
             spin.x = -(Vx / (t_Total * 0.5f));
-            float V_spin = 0f;
-            V_spin = Mathf.Abs(spin.x);
+            float V_spin = Mathf.Abs(spin.x);
             if (V_spin <= 2.5f)
             {
                 spin.x = Mathf.Sign(spin.x) * 2.5f;
@@ -1002,8 +1001,7 @@ public class BallController : MonoBehaviour
             Vx = Sx / t;
             t_Total = t;
             spin.x = -(Vx / (t_Total * 0.5f));
-            float _Vspin = 0f;
-            _Vspin = Mathf.Abs(spin.x);
+            float _Vspin = Mathf.Abs(spin.x);
             if (_Vspin <= 2.5f)
             {
                 spin.x = Mathf.Sign(spin.x) * 2.5f;

@@ -498,8 +498,7 @@ public class GameController : MonoBehaviour {
 			CombineMeshRender.instance.CombineMesh();
 		}
 		if (WhichScene.isChallengeScene ()) {
-			int num = UnityEngine.Random.Range (0, 10);
-			diban_Obj.material=color[num];
+			diban_Obj.material=color[UnityEngine.Random.Range (0, 10)];
 		}
 	}
 	public void ClearPingPong(){

@@ -13,8 +13,6 @@ public class MathUtil
     public static float RandomNum(float min, float max)
     {
         //产生真正意义上的随机数
-        float roll = 0;
-        roll = UnityEngine.Random.Range(min, max);
-        return roll;
+        return UnityEngine.Random.Range(min, max);
     }
 }
