@@ -1001,12 +1001,12 @@ public class BallController : MonoBehaviour
             Vx = Sx / t;
             t_Total = t;
             spin.x = -(Vx / (t_Total * 0.5f));
-            float _Vspin = Mathf.Abs(spin.x);
-            if (_Vspin <= 2.5f)
+            float V_spin = Mathf.Abs(spin.x);
+            if (V_spin <= 2.5f)
             {
                 spin.x = Mathf.Sign(spin.x) * 2.5f;
             }
-            if (_Vspin >= 4.5f)
+            if (V_spin >= 4.5f)
             {
                 spin.x = Mathf.Sign(spin.x) * 4.5f;
             }
