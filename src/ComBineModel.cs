@@ -29,16 +29,16 @@ public class ComBineModel : MonoBehaviour
         transform.GetComponent<MeshFilter>().mesh.CombineMeshes(_combines, false);
         transform.gameObject.SetActive(true);
 
-        var newMeshRenders = transform.GetComponent<MeshRenderer>();
-        if (newMeshRenders == null)
+        var newMeshRenderer = transform.GetComponent<MeshRenderer>();
+        if (newMeshRenderer == null)
         {
-            newMeshRenders = gameObject.AddComponent<MeshRenderer>();
+            newMeshRenderer = gameObject.AddComponent<MeshRenderer>();
         }
-        newMeshRenders.sharedMaterials = _materials;
-        newMeshRenders.shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
-        newMeshRenders.receiveShadows = false;
-        newMeshRenders.useLightProbes = false;
-        newMeshRenders.reflectionProbeUsage = UnityEngine.Rendering.ReflectionProbeUsage.Off;
+        newMeshRenderer.sharedMaterials = _materials;
+        newMeshRenderer.shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
+        newMeshRenderer.receiveShadows = false;
+        newMeshRenderer.useLightProbes = false;
+        newMeshRenderer.reflectionProbeUsage = UnityEngine.Rendering.ReflectionProbeUsage.Off;
 
     }
 }
