@@ -6,9 +6,9 @@ public class MathUtil
     {
         //启用随机数 ,判断是否要启用这个补偿方案
         int all = 100;
-        float tt = p * all;
+        float threshold = p * all;
         int rand_int = UnityEngine.Random.Range(0, all);
-        return rand_int < tt;
+        return rand_int < threshold;
     }
     public static float RandomNum(float min, float max)
     {
