@@ -12,7 +12,7 @@ public class PlayerPosChangeController : MonoBehaviour
     //自身变量
     //touch变量
     private Touch touch;
-    private Vector2 v;
+    private Vector2 touchPosition;
     //是否在进行受力
     public bool madeTouch;
     private Ray ray;
@@ -64,7 +64,7 @@ public class PlayerPosChangeController : MonoBehaviour
         if (Input.touchCount != 0)
         {
             touch = Input.GetTouch(0);
-            v = touch.position;
+            touchPosition = touch.position;
             if (Input.GetMouseButtonDown(0))
             {
                 if (GameUIManager.Instance.isRaycastUI())
@@ -101,7 +101,7 @@ public class PlayerPosChangeController : MonoBehaviour
 
     private void Change_pos()
     {
-        ray1 = _mainCam.ScreenPointToRay(v);
+        ray1 = _mainCam.ScreenPointToRay(touchPosition);
         if (Physics.Raycast(ray1, out hit1, 1000, targetIndex))
         {
             //X轴乘一个更改系数, 此系数调整挡板的移动范围
